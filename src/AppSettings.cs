@@ -1,0 +1,24 @@
+namespace Obsalin
+{
+    public class AppSettings
+    {
+        public string PhoneFormat { get; set; } = "98x".SE_RT();
+        public string FilterPhoneInitial { get; set; } = "X9".SE_RT();
+
+        public string Username { get; set; }
+        public string Password { get; set; }
+
+        public bool IsSaveOnlyHasPhone { get; set; } = false;
+
+        public int IntervalListMin { get; set; } = 1;
+        public int IntervalListMax { get; set; } = 5;
+
+        public int IntervalNextPageMin { get; set; } = 1;
+        public int IntervalNextPageMax { get; set; } = 5;
+
+        public int IntervalDetailMin { get; set; } = 1;
+        public int IntervalDetailMax { get; set; } = 5;
+
+        public string FilterUrls { get; set; } = "".SE_RT();
+    }
+}

@@ -1,0 +1,109 @@
+#region Import
+
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Obsalin.Shared;
+using Obsalin.Shared.API;
+using Obsalin.Shared.Helpers;
+using Obsalin.Shared.Utils;
+using Obsalin.Shared.WinForm;
+using Obsalin.Shared.WinForm.Controls;
+using Obsalin.Shared.WinForm.Helpers;
+using Obsalin.Shared.WinForm.Views;
+using Obsalin.Shared.Apis.Runners;
+using Sunny.UI;
+
+#endregion
+
+namespace Obsalin
+{
+    public partial class CategoryLookup : FrmWithCallBack
+    {
+        #region Start Stop
+
+        async void start()
+        {
+            BtnProses.Enabled = true;
+            BtnActions.Enabled = true;
+
+            AddLog(BaseConfig<UiText>.Current.ReadyToStart, Sunny.UI.BaseConfig<UiText>.Current.PleaseWait, true);
+
+            if (IsLastSessionNotCompleted)
+            {
+                IsLastSessionNotCompleted = false;
+                var r = ShowAskDialog("", BaseConfig<UiText>.Current.SessionNotCompleted.Replace("", ToolName), Sunny.UI.UIStyle.Orange, true);
+
+                if (r)
+                {
+                    BtnContinue.Visible = true;
+                    Log.Datas = Session.Logs;
+                    Log.AdaPerubahan = true;
+                    Result.Datas = Session.Results;
+                    Result.AdaPerubahan = true;
+                    FrmMenu.setResult(Account, Result.Datas.Count.ToString());
+                    timerSaveSetting.Enabled = true;
+                    await Browser.InitDriver();
+                    return;
+                }
+
+                BtnContinue.Visible = false;
+
+                Session.Page = 1;
+                Session.ScrollKe = 1;
+                Session.IsProcessing = false;
+                Session.IsStopScroll = false;
+                Session.Targets = new();
+                Session.Logs = new();
+                Session.Results = new();
+                Log.Datas = Session.Logs;
+                Log.AdaPerubahan = true;
+                Result.Datas = Session.Results;
+                Result.AdaPerubahan = true;
+                Session.LastUpdate = DateTime.UtcNow;
+                timerSaveSetting.Enabled = true;
+
+                await Browser.InitDriver();
+            }
+        }
+
+        #endregion
+
+        #region setting
+
+        private async void Setting_Click(object sender, EventArgs e)
+        {
+            string fu = Session.Cfg.FilterUrls;
+            FrmLorvaLioSetting frm = new(Session);
+
+            frm.Render();
+            frm.ShowDialog();
+
+            if (frm.IsOK)
+            {
+                SaveSession(true);
+                var newVal = Session.Cfg.FilterUrls;
+                if (fu != newVal)
+                {
+                    Driver?.DisposeAsync();
+                    Browser?.DisposeBrowser();
+                    SetupBrowser();
+                    await Browser.InitBrowser();
+                }
+            }
+
+            frm.Dispose();
+        }
+
+        #endregion
+
+        #region Data List
+
+        private async void RefreshList_Click(object sender, EventArgs e)
+        {
+            await SetDataList(true);
+        }
+
+        #endregion
+    }
+}
