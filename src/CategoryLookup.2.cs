@@ -21,7 +21,7 @@ namespace Obsalin
                 BtnExportToExcel.Visible = false;
                 Session.IsProcessing = true;
                 Session.IsStopScroll = true;
-                BtnProses.Text = BaseConfig<CT>.Current.Stop;
+                BtnProses.Text = BaseConfig<UiText>.Current.Stop;
                 BtnProses.Enabled = true;
                 timerSaveSetting.Enabled = true;
                 timerSaveToDb.Enabled = true;
@@ -59,7 +59,7 @@ namespace Obsalin
                 BtnRefreshList.Enabled = true;
                 BtnOtherOptions.Enabled = true;
                 BtnActions.Enabled = true;
-                BtnProses.Text = BaseConfig<CT>.Current.Start;
+                BtnProses.Text = BaseConfig<UiText>.Current.Start;
                 BtnProses.Enabled = true;
                 Progres.Visible = false;
                 BtnExportToExcel.Visible = Result.Datas.Count > 0;

@@ -3,15 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Obsalin.Shared;
-using Obsalin.Shared.API;
-using Obsalin.Shared.Helpers;
-using Obsalin.Shared.Utils;
-using Obsalin.Shared.WinForm;
-using Obsalin.Shared.WinForm.Controls;
-using Obsalin.Shared.WinForm.Helpers;
-using Obsalin.Shared.WinForm.Views;
-using Obsalin.Shared.Apis.Runners;
 using Sunny.UI;
 
 #endregion
@@ -32,7 +23,7 @@ namespace Obsalin
             if (IsLastSessionNotCompleted)
             {
                 IsLastSessionNotCompleted = false;
-                var r = ShowAskDialog("", BaseConfig<UiText>.Current.SessionNotCompleted.Replace("", ToolName), Sunny.UI.UIStyle.Orange, true);
+                var r = ShowAskDialog("", BaseConfig<UiText>.Current.SessionNotCompleted, Sunny.UI.UIStyle.Orange, true);
 
                 if (r)
                 {
@@ -73,7 +64,7 @@ namespace Obsalin
 
         private async void Setting_Click(object sender, EventArgs e)
         {
-            string fu = Session.Cfg.FilterUrls;
+            string fu = Session.Config.FilterUrls;
             FrmLorvaLioSetting frm = new(Session);
 
             frm.Render();
@@ -82,7 +73,7 @@ namespace Obsalin
             if (frm.IsOK)
             {
                 SaveSession(true);
-                var newVal = Session.Cfg.FilterUrls;
+                var newVal = Session.Config.FilterUrls;
                 if (fu != newVal)
                 {
                     Driver?.DisposeAsync();

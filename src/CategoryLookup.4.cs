@@ -45,7 +45,7 @@ namespace Obsalin
 
                 if (acNodes.Count == 0)
                 {
-                    AddLog(Sunny.UI.BaseConfig<CT>.Current.NoResultStop, "" + 944558402.ToString().SurroundThen().Trim() + (1338974354 ^ 1338974353) + 1792421558.ToString().SurroundThen(), true);
+                    AddLog(Sunny.UI.BaseConfig<UiText>.Current.NoResultStop, "" + 944558402.ToString().SurroundThen().Trim() + (1338974354 ^ 1338974353) + 1792421558.ToString().SurroundThen(), true);
                     return acNodes;
                 }
 
@@ -72,7 +72,7 @@ namespace Obsalin
                     if (ne.Length > 0)
                     {
                         iPos = 8;
-                        string link = Sunny.UI.BaseConfig<CT>.Current.LorvaLioIdxMain + ne[0].GetAttribute("ㆺㆠㆷㆴ");
+                        string link = Sunny.UI.BaseConfig<UiText>.Current.LorvaLioIdxMain + ne[0].GetAttribute("ㆺㆠㆷㆴ");
 
                         iPos = 9;
 
@@ -124,7 +124,7 @@ namespace Obsalin
 
                 if (!string.IsNullOrEmpty(url))
                 {
-                    UIMessageTip.ShowOk(Sunny.UI.BaseConfig<CT>.Current.Successfully, -1);
+                    UIMessageTip.ShowOk(Sunny.UI.BaseConfig<UiText>.Current.Successfully, -1);
 
                     await Browser.NavigateToAsync(url);
                 }

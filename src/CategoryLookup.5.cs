@@ -1,11 +1,7 @@
-using Obsalin.Shared.Entities;
-using Obsalin.Shared.Library;
-using Obsalin.Shared.Library.Models;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Obsalin.Shared.Library.Helpers;
 
 namespace Obsalin
 {

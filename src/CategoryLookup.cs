@@ -62,14 +62,14 @@ namespace Obsalin
 
 		public async void ScrollAndNextPage()
 		{
-			_ = await Scrape.DevAct( Utils.Scripts.SCROLL_TO_END );
+			_ = await Driver.DevAct( Utils.Scripts.SCROLL_TO_END );
 
 			// Delay in ms steps down as LimitPage grows: below 6 gives 2000, 6 to 11 gives 1500,
 			// 12 or more gives 1000. Non-numeric text makes Convert.ToInt32 throw.
 			int delay = Convert.ToInt32( LimitPage.Text ) < 6 ? 2000 : Convert.ToInt32( LimitPage.Text ) < 12 ? 1500 : 1000;
-			ShowWaiting( delay );
+			ShowWaiting( delay / 1000 );
 			Thread.Sleep( delay );
-			_ = await Scrape.DevAct( Utils.Scripts.NEXT_PAGE_BY_SCROLL );
+			_ = await Driver.DevAct( Utils.Scripts.NEXT_PAGE_BY_SCROLL );
 		}
 
 		public async Task<List<HtmlElement>> GetList()
@@ -77,7 +77,7 @@ namespace Obsalin
 			if( Result == null ) { return null; }
 
 			//# Get Records
-			Result.Data = await Scrape.QuerySelectorAll( SelectorList.Text );
+			Result.Data = await Driver.QuerySelectorAll( SelectorList.Text );
 			// In FirstMode all matches are kept; otherwise records up to LastPosition are skipped
 			// as already taken.
 			int startPosition = Cookier.Is( "FirstMode" ) ? 0 : Result.LastPosition;
@@ -93,7 +93,7 @@ namespace Obsalin
 				// are held.
 				if( CountScrollToLoadAll.Value == 0 )
 				{
-					if( Result.Items.Count() < 20 )
+					if( Result.Datas.Count() < 20 )
 					{
 						Result.Data = await ScrollAll();
 						Result.Data = Result.Data.Skip( Result.LastPosition ).Cast<HtmlElement>().ToList();
@@ -105,7 +105,7 @@ namespace Obsalin
 					Result.Data = Result.Data.Skip( Result.LastPosition ).Cast<HtmlElement>().ToList();
 				}
 
-				await Scrape.DevAct( Utils.Scripts.SCROLL_TO_BEGIN );
+				await Driver.DevAct( Utils.Scripts.SCROLL_TO_BEGIN );
 			}
 
 			return Result.Data;
@@ -113,9 +113,9 @@ namespace Obsalin
 
 		public async void GetDetail()
 		{
-			_ = await Scrape.QuerySelectorAll( SelectorList.Text );
-			var elDetail = await Scrape.QuerySelectorAll( SelectorDetail.Text );
-			var one = await Scrape.FetchHtmlElement( Cookier.Data( "okehandle" ), elDetail.FirstOrDefault() );
+			_ = await Driver.QuerySelectorAll( SelectorList.Text );
+			var elDetail = await Driver.QuerySelectorAll( SelectorDetail.Text );
+			var one = await Driver.FetchHtmlElement( Cookier.Data( "okehandle" ), elDetail.FirstOrDefault() );
 		}
 
 		#endregion
