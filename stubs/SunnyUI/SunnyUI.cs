@@ -43,6 +43,7 @@ namespace Sunny.UI
                 dialog.Controls.Add(new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom });
             dialog.Controls.Add(ok);
             dialog.AcceptButton = ok;
+            dialog.ActiveControl = ok;
             return dialog.ShowDialog() == DialogResult.OK;
         }
     }
