@@ -53,19 +53,18 @@ namespace Obsalin
 
         void Save()
         {
-            object[] values;
+            Dictionary<PropertyInfo, object> values;
             try
             {
-                values = fields.Select(f => f.Value is CheckBox box ? box.Checked : Convert.ChangeType(f.Value.Text, f.Key.PropertyType)).ToArray();
+                values = fields.ToDictionary(f => f.Key, f => f.Value is CheckBox box ? box.Checked : Convert.ChangeType(f.Value.Text, f.Key.PropertyType));
             }
             catch (FormatException ex)
             {
                 ShowWarningDialog(ex.Message, false);
                 return;
             }
-            int i = 0;
-            foreach (var property in fields.Keys)
-                property.SetValue(session.Config, values[i++]);
+            foreach (var value in values)
+                value.Key.SetValue(session.Config, value.Value);
             IsOK = true;
             Close();
         }
