@@ -76,7 +76,7 @@ namespace Obsalin
                 var newVal = Session.Config.FilterUrls;
                 if (fu != newVal)
                 {
-                    Driver?.DisposeAsync();
+                    if (Driver != null) await Driver.DisposeAsync();
                     Browser?.DisposeBrowser();
                     SetupBrowser();
                     await Browser.InitBrowser();

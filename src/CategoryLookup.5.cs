@@ -100,7 +100,7 @@ namespace Obsalin
                 timerSaveSetting.Enabled = true;
                 timerSaveToDb.Enabled = true;
 
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
 
                 SaveSession(false);
 

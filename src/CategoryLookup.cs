@@ -68,7 +68,7 @@ namespace Obsalin
 			// 12 or more gives 1000. Non-numeric text makes Convert.ToInt32 throw.
 			int delay = Convert.ToInt32( LimitPage.Text ) < 6 ? 2000 : Convert.ToInt32( LimitPage.Text ) < 12 ? 1500 : 1000;
 			ShowWaiting( delay / 1000 );
-			Thread.Sleep( delay );
+			await Task.Delay( delay );
 			_ = await Driver.DevAct( Utils.Scripts.NEXT_PAGE_BY_SCROLL );
 		}
 
