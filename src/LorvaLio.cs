@@ -1,30 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace Obsalin
 {
-    public partial class CategoryLookup : FrmWithCallBack
-    {
-        /// <summary>
-        /// Static holder for a dynamic-binding call site, shared by every CategoryLookup instance.
-        /// Site stays null until something assigns it, so it must be created before first use.
-        /// </summary>
-        private static class AccountCallSitesPrimary
-        {
-            public static CallSite<Action<CallSite, object, Account, string>> Site;
-        }
-
-        /// <summary>
-        /// A second holder with the same signature as the one above. Keeping two caches lets two
-        /// separate dynamic calls each bind on their own instead of sharing a cached binding.
-        /// </summary>
-        private static class AccountCallSitesSecondary
-        {
-            public static CallSite<Action<CallSite, object, Account, string>> Site;
-        }
-    }
-
     public class AppSession
     {
         private string code;
