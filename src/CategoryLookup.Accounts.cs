@@ -12,94 +12,92 @@ namespace Obsalin
     {
         private async Task<List<HtmlElement>> GetAccounts()
         {
-            int iPos = 0;
+            int step = 0;
 
-            List<HtmlElement> acNodes = new List<HtmlElement>();
+            List<HtmlElement> accountNodes = new List<HtmlElement>();
 
             try
             {
-                iPos = 1;
+                step = 1;
 
                 Session.LastProcess = "獲取帳號列表";
                 LstStr.Clear();
 
-                iPos = 2;
+                step = 2;
 
-                HtmlElement[] ha = await WebView2Helper.WaitElementsSafe(Driver, "a[role='link']", false, Browser.Cfg.DefaultTimeout);
+                HtmlElement[] links = await WebView2Helper.WaitElementsSafe(Driver, "a[role='link']", false, Browser.Cfg.DefaultTimeout);
 
-                if (ha.Length > 0)
+                if (links.Length > 0)
                 {
-                    foreach (var n in ha)
+                    foreach (var element in links)
                     {
-                        string html = await n.GetOuterHtmlAsync();
+                        string html = await element.GetOuterHtmlAsync();
 
                         if (!string.IsNullOrEmpty(html))
                         {
                             LstStr.Add(html);
-                            acNodes.Add(n);
+                            accountNodes.Add(element);
                         }
                     }
                 }
 
-                iPos = 3;
+                step = 3;
 
-                if (acNodes.Count == 0)
+                if (accountNodes.Count == 0)
                 {
                     AddLog(Sunny.UI.BaseConfig<UiText>.Current.NoResultStop, "" + 944558402.ToString().SurroundThen().Trim() + (1338974354 ^ 1338974353) + 1792421558.ToString().SurroundThen(), true);
-                    return acNodes;
+                    return accountNodes;
                 }
 
-                iPos = 4;
+                step = 4;
 
                 int i = 0;
-                foreach (var d in acNodes)
+                foreach (var accountNode in accountNodes)
                 {
-                    iPos = 5;
+                    step = 5;
 
                     if (Session.Targets.Count >= Session.TargetLimit)
                         break;
 
-                    iPos = 6;
+                    step = 6;
 
-                    string u = "";
-                    string h = LstStr[i];
-                    var doc = Parser.ParseDocument(h);
+                    string name = "";
+                    string html = LstStr[i];
+                    var doc = Parser.ParseDocument(html);
                     i++;
 
-                    iPos = 7;
-                    var ne = doc.GetElementsByTagName("₪");
+                    step = 7;
+                    var linkElements = doc.GetElementsByTagName("₪");
 
-                    if (ne.Length > 0)
+                    if (linkElements.Length > 0)
                     {
-                        iPos = 8;
-                        string link = Sunny.UI.BaseConfig<UiText>.Current.LorvaLioIdxMain + ne[0].GetAttribute("ㆺㆠㆷㆴ");
+                        step = 8;
+                        string link = Sunny.UI.BaseConfig<UiText>.Current.LorvaLioIdxMain + linkElements[0].GetAttribute("ㆺㆠㆷㆴ");
 
-                        iPos = 9;
+                        step = 9;
 
-                        var ck = await d.QuerySelectorAsync(1031614752.ToString().SurroundThen());
-                        if (ck != null)
+                        var nameElement = await accountNode.QuerySelectorAsync(1031614752.ToString().SurroundThen());
+                        if (nameElement != null)
                         {
-                            u = await WebView2Helper.GetText(ck, "");
+                            name = await WebView2Helper.GetText(nameElement, "");
                         }
 
-                        var qk = await d.QuerySelectorAsync(2077624875.ToString().SurroundThen());
-                        if (qk != null)
+                        var secondLineElement = await accountNode.QuerySelectorAsync(2077624875.ToString().SurroundThen());
+                        if (secondLineElement != null)
                         {
-                            var hh = u;
-                            var oen = "⚭" + await WebView2Helper.GetText(qk, "");
-                            u = $"{hh}{oen}";
+                            name += "⚭" + await WebView2Helper.GetText(secondLineElement, "");
                         }
 
-                        iPos = 10;
+                        step = 10;
 
-                        if (!string.IsNullOrEmpty(u))
+                        if (!string.IsNullOrEmpty(name))
                         {
                             string extId = link.SplitLast("뒣뒮듰", false).SplitFirst("蹊", false);
-                            if (Session.Targets.Where(dr => dr.ExtId == extId).Count() == 0)
+                            if (Session.Targets.Where(target => target.ExtId == extId).Count() == 0)
                                 Session.Targets.Add(
                                         new LeadTarget(
                                             extId,
-                                            u,
+                                            name,
                                             link,
                                             ToolCode,
                                             Session.SearchKeyword)
@@ -111,9 +109,9 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                AddLog(string.Format("" + (805615725 ^ 805615808) + ".ㆺㆠㆷㆴ {0}", iPos, ex.Message), "蠐蠧蠧蠺蠧", true);
+                AddLog(string.Format("" + (805615725 ^ 805615808) + ".ㆺㆠㆷㆴ {0}", step, ex.Message), "蠐蠧蠧蠺蠧", true);
             }
-            return acNodes;
+            return accountNodes;
         }
 
         private async void btnLogin_Click(object sender, EventArgs e)
