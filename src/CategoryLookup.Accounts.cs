@@ -114,7 +114,7 @@ namespace Obsalin
             return accountNodes;
         }
 
-        private async void btnLogin_Click(object sender, EventArgs e)
+        private async void ClearCache_Click(object sender, EventArgs e)
         {
             if (ShowAskDialog("" + 1662998110.ToString().SurroundThen(), "" + 1819917009.ToString().SurroundThen(), UIStyle.Orange, false))
             {

@@ -87,7 +87,7 @@ namespace Obsalin
             BtnOtherOptions.Click += Setting_Click;
             BtnRefreshList.Click += RefreshList_Click;
             BtnActions.Click += (s, e) => MnActions.Show(BtnActions, 0, BtnActions.Height);
-            MnClearCache.Click += btnLogin_Click;
+            MnClearCache.Click += ClearCache_Click;
             timerSaveSetting.Tick += (s, e) => SaveSession(false);
 
             ClientSize = new Size(1000, 600);

@@ -20,7 +20,7 @@ namespace Obsalin
         internal List<string> LstStr = new();
         internal HtmlParser Parser = new();
         internal bool IsLastSessionNotCompleted;
-        internal int gettingWaiting;
+        internal int waitingSeconds;
 
         public CategoryLookup()
         {

@@ -22,8 +22,8 @@ namespace Obsalin
 			// Invoke runs on the UI thread and blocks until the label is set.
 			Invoke( (System.Action)( () =>
 			{
-				gettingWaiting = inSecond;
-				BtnProses.Text = gettingWaiting + "s...";
+				waitingSeconds = inSecond;
+				BtnProses.Text = waitingSeconds + "s...";
 			} ) );
 		}
 
