@@ -23,9 +23,7 @@ namespace Obsalin
             if (IsLastSessionNotCompleted)
             {
                 IsLastSessionNotCompleted = false;
-                var r = ShowAskDialog("", BaseConfig<UiText>.Current.SessionNotCompleted, Sunny.UI.UIStyle.Orange, true);
-
-                if (r)
+                if (ShowAskDialog("", BaseConfig<UiText>.Current.SessionNotCompleted, UIStyle.Orange, true))
                 {
                     BtnContinue.Visible = true;
                     Log.Datas = Session.Logs;
@@ -64,7 +62,7 @@ namespace Obsalin
 
         private async void Setting_Click(object sender, EventArgs e)
         {
-            string fu = Session.Config.FilterUrls;
+            string oldFilterUrls = Session.Config.FilterUrls;
             FrmLorvaLioSetting frm = new(Session);
 
             frm.Render();
@@ -73,8 +71,7 @@ namespace Obsalin
             if (frm.IsOK)
             {
                 SaveSession(true);
-                var newVal = Session.Config.FilterUrls;
-                if (fu != newVal)
+                if (oldFilterUrls != Session.Config.FilterUrls)
                 {
                     if (Driver != null) await Driver.DisposeAsync();
                     Browser?.DisposeBrowser();

@@ -20,7 +20,7 @@ namespace Obsalin
 		public void ShowWaiting( int inSecond )
 		{
 			// Invoke runs on the UI thread and blocks until the label is set.
-			Invoke( (System.Action)( () =>
+			Invoke( (Action)( () =>
 			{
 				waitingSeconds = inSecond;
 				BtnProses.Text = waitingSeconds + "s...";
@@ -81,7 +81,7 @@ namespace Obsalin
 			// In FirstMode all matches are kept; otherwise records up to LastPosition are skipped
 			// as already taken.
 			int startPosition = Cookier.Is( "FirstMode" ) ? 0 : Result.LastPosition;
-			Result.Data = Result.Data.Skip( startPosition ).Cast<HtmlElement>().ToList();
+			Result.Data = Result.Data.Skip( startPosition ).ToList();
 
 			// An empty list is returned as is; null comes only when Result is missing.
 			if( Result.Data.Any() == false ) { return Result.Data; }
@@ -93,16 +93,16 @@ namespace Obsalin
 				// are held.
 				if( CountScrollToLoadAll.Value == 0 )
 				{
-					if( Result.Datas.Count() < 20 )
+					if( Result.Datas.Count < 20 )
 					{
 						Result.Data = await ScrollAll();
-						Result.Data = Result.Data.Skip( Result.LastPosition ).Cast<HtmlElement>().ToList();
+						Result.Data = Result.Data.Skip( Result.LastPosition ).ToList();
 					}
 				}
 				else
 				{
 					Result.Data = await ScrollAll( limitScroll: CountScrollToLoadAll.IntValue );
-					Result.Data = Result.Data.Skip( Result.LastPosition ).Cast<HtmlElement>().ToList();
+					Result.Data = Result.Data.Skip( Result.LastPosition ).ToList();
 				}
 
 				await Driver.DevAct( Utils.Scripts.SCROLL_TO_BEGIN );
@@ -115,7 +115,7 @@ namespace Obsalin
 		{
 			_ = await Driver.QuerySelectorAll( SelectorList.Text );
 			var elDetail = await Driver.QuerySelectorAll( SelectorDetail.Text );
-			var one = await Driver.FetchHtmlElement( Cookier.Data( "okehandle" ), elDetail.FirstOrDefault() );
+			_ = await Driver.FetchHtmlElement( Cookier.Data( "okehandle" ), elDetail.FirstOrDefault() );
 		}
 
 		#endregion
