@@ -45,7 +45,7 @@ namespace Obsalin
 
                 if (accountNodes.Count == 0)
                 {
-                    AddLog(Sunny.UI.BaseConfig<UiText>.Current.NoResultStop, "" + 944558402.ToString().SurroundThen().Trim() + (1338974354 ^ 1338974353) + 1792421558.ToString().SurroundThen(), true);
+                    AddLog(BaseConfig<UiText>.Current.NoResultStop, "" + 944558402.ToString().SurroundThen().Trim() + (1338974354 ^ 1338974353) + 1792421558.ToString().SurroundThen(), true);
                     return accountNodes;
                 }
 
@@ -72,7 +72,7 @@ namespace Obsalin
                     if (linkElements.Length > 0)
                     {
                         step = 8;
-                        string link = Sunny.UI.BaseConfig<UiText>.Current.LorvaLioIdxMain + linkElements[0].GetAttribute("ㆺㆠㆷㆴ");
+                        string link = BaseConfig<UiText>.Current.LorvaLioIdxMain + linkElements[0].GetAttribute("ㆺㆠㆷㆴ");
 
                         step = 9;
 
@@ -122,7 +122,7 @@ namespace Obsalin
 
                 if (!string.IsNullOrEmpty(url))
                 {
-                    UIMessageTip.ShowOk(Sunny.UI.BaseConfig<UiText>.Current.Successfully, -1);
+                    UIMessageTip.ShowOk(BaseConfig<UiText>.Current.Successfully, -1);
 
                     await Browser.NavigateToAsync(url);
                 }

@@ -18,7 +18,7 @@ namespace Obsalin
             BtnProses.Enabled = true;
             BtnActions.Enabled = true;
 
-            AddLog(BaseConfig<UiText>.Current.ReadyToStart, Sunny.UI.BaseConfig<UiText>.Current.PleaseWait, true);
+            AddLog(BaseConfig<UiText>.Current.ReadyToStart, BaseConfig<UiText>.Current.PleaseWait, true);
 
             if (IsLastSessionNotCompleted)
             {
