@@ -6,8 +6,7 @@ namespace Obsalin
 {
     public partial class CategoryLookup : FrmWithCallBack
     {
-        private void
-            RefreshControlStates()
+        private void RefreshControlStates()
         {
             BtnContinue.Visible = false;
             if (Session.LastProcess == Module1.SERT("", 1380644158))
@@ -29,15 +28,13 @@ namespace Obsalin
             }
         }
 
-        private void
-            HideWaitingIndicator()
+        private void HideWaitingIndicator()
         {
             TimerWaiting.Stop();
             Waiting.Visible = false;
         }
 
-        private void
-            ApplyFilterUrls()
+        private void ApplyFilterUrls()
         {
             if (!string.IsNullOrEmpty(Session.Config.FilterUrls))
             {
@@ -46,36 +43,30 @@ namespace Obsalin
             }
         }
 
-        private void
-            SetRunningControlStates()
+        private void SetRunningControlStates()
         {
-            {
-                Session.IsStopScroll = true;
-                Session.IsProcessing = false;
-                Category.Enabled = true;
-                LimitResults.Enabled = true;
-                SaveToList.Enabled = true;
-                BtnAddList.Enabled = true;
-                BtnRefreshList.Enabled = true;
-                BtnOtherOptions.Enabled = true;
-                BtnActions.Enabled = true;
-                BtnProses.Text = BaseConfig<UiText>.Current.Start;
-                BtnProses.Enabled = true;
-                Progres.Visible = false;
-                BtnExportToExcel.Visible = Result.Datas.Count > 0;
-                timerSaveSetting.Enabled = false;
-                timerSaveToDb.Enabled = false;
-                Session.LastUpdate = DateTime.UtcNow;
-                SaveSession(false);
-            }
+            Session.IsStopScroll = true;
+            Session.IsProcessing = false;
+            Category.Enabled = true;
+            LimitResults.Enabled = true;
+            SaveToList.Enabled = true;
+            BtnAddList.Enabled = true;
+            BtnRefreshList.Enabled = true;
+            BtnOtherOptions.Enabled = true;
+            BtnActions.Enabled = true;
+            BtnProses.Text = BaseConfig<UiText>.Current.Start;
+            BtnProses.Enabled = true;
+            Progres.Visible = false;
+            BtnExportToExcel.Visible = Result.Datas.Count > 0;
+            timerSaveSetting.Enabled = false;
+            timerSaveToDb.Enabled = false;
+            Session.LastUpdate = DateTime.UtcNow;
+            SaveSession(false);
         }
 
-        private void
-            IncrementProgress()
+        private void IncrementProgress()
         {
-            {
-                Progres.Value = Progres.Value + 1;
-            }
+            Progres.Value = Progres.Value + 1;
         }
     }
 }
