@@ -43,7 +43,7 @@ namespace Obsalin
             }
         }
 
-        private void SetRunningControlStates()
+        private void SetIdleControlStates()
         {
             Session.IsStopScroll = true;
             Session.IsProcessing = false;

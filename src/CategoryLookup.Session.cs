@@ -54,14 +54,14 @@ namespace Obsalin
             {
                 BtnProses.Enabled = true;
                 await GetAccounts();
-                SetRunningControlStates();
+                SetIdleControlStates();
             }
         }
 
         private void BtnProses_Click(object sender, EventArgs e)
         {
             if (Session.IsProcessing)
-                SetRunningControlStates();
+                SetIdleControlStates();
             else
                 StartProcess(SaveToList.Nodes.Descendants().FirstOrDefault(n => n.Checked)?.Name);
         }
