@@ -9,9 +9,9 @@ using Obsalin;
 using Xunit;
 using static Ui;
 
-public class JobTests
+public class CategoryLookupTests
 {
-    public JobTests() => File.Delete(SessionFile);
+    public CategoryLookupTests() => File.Delete(SessionFile);
 
     static string PageText(CategoryLookup tool) => tool.Browser.WebView.Controls[0].Text;
 
